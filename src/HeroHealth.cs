@@ -76,6 +76,6 @@ public class HeroHealth : MonoBehaviour
 		}
 		// Health below zero gives a negative scale, so the bar flips; at 30 of 100 health the bar
 		// is 0.3 of healthBarScale wide.
-		healthBarTransform.localScale = new Vector2(healthBarScale * ((float)currentHealth/(float)maxHealth),1);
+		healthBarTransform.localScale = new Vector2(healthBarScale * ((float)currentHealth/maxHealth),1);
 	}
 }
